@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class ActivateOnAnimFinished : MonoBehaviour {
+	public GameObject target;
+	public bool disableAfterReverse;
+	/// <summary>
+	/// target is activated first so its Animation can play.
+	/// </summary>
+	public void ActivateAndPlayForward () {
+		target.SetActive(true);
+		ActiveAnimation.Play(target.GetComponent<Animation>(), AnimationOrTween.Direction.Forward);
+	}
+
+	public void ActivateAndPlayReverse () {
+		target.SetActive(true);
+		ActiveAnimation.Play(target.GetComponent<Animation>(), AnimationOrTween.Direction.Forward);
+		Debug.Log(ActiveAnimation.current.ToString());
+		ReverseEnd();
+	}
+
+	void ReverseEnd()
+	{
+		if(disableAfterReverse)
+			target.SetActive(false);
+	}
+	
+	/// <summary>
+	/// Deactivates this object itself, not target.
+	/// </summary>
+	public void AnimEnd()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -13,7 +13,7 @@ public class ActivateOnAnimFinished : MonoBehaviour {
 
 	public void ActivateAndPlayReverse () {
 		target.SetActive(true);
-		ActiveAnimation.Play(target.GetComponent<Animation>(), AnimationOrTween.Direction.Forward);
+		ActiveAnimation.Play(target.GetComponent<Animation>(), AnimationOrTween.Direction.Reverse);
 		Debug.Log(ActiveAnimation.current.ToString());
 		ReverseEnd();
 	}

@@ -66,10 +66,8 @@ public class Game_Manager : MonoBehaviour {
 			//update combo in achievement manager
 			PlayerPrefs.SetInt("achieve_combo",maxCombo);
 		} else if (achievementMgr.type == AchievementManager.AchivmntType.achieve_time){ //update time in achievement manager
-			// Converts to total seconds, e.g. 2 minutes 15 gives 135; sec is changed in place
-			// afterwards.
-			sec += (minute*60);
-			PlayerPrefs.SetFloat("achieve_time",sec);
+			// Saves total seconds, e.g. 2 minutes 15 gives 135; sec keeps the clock for GameOverUI.
+			PlayerPrefs.SetFloat("achieve_time",sec + minute*60);
 		}
 
 		//update best score

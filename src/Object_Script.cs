@@ -13,6 +13,8 @@ public class Object_Script : MonoBehaviour {
     private void Start()
     {
 		sound = Resources.Load("bigBoom") as AudioClip;
+		manager = GameObject.Find ("Manager").GetComponent<Game_Manager> ();
+		stone = gameObject.GetComponent<Stone_Status> ();
 	}
 
 	private void OnCollisionEnter2D(Collision2D other) 

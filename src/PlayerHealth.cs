@@ -9,6 +9,8 @@ public class PlayerHealth : MonoBehaviour {
 	public float hp;
 	public float dmg_red;
 	public AudioClip[] hurtClip;
+	[HideInInspector]
+	public bool shielded;
 
 	void Start() {
 		hurt = GameObject.Find("hurt").GetComponent<UIPlayTween>();
@@ -73,6 +75,8 @@ public class PlayerHealth : MonoBehaviour {
     
     public void TakeDamage(float damage)
     {
+		if(shielded)
+			return;
 		// Example: 20 damage with dmg_red 25 removes 20 - 5 = 15 hp.
 		hp -= damage - (damage * (dmg_red/100f));
 		// hp is not clamped, so it can go below zero here.
@@ -90,7 +94,9 @@ public class PlayerHealth : MonoBehaviour {
 		Game_Manager.instance.GameOver();
     }
 
+	// Ends the Knight's shield.
 	public void Vulnerable()
 	{
+		shielded = false;
 	}
 }

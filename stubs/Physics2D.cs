@@ -1,6 +1,6 @@
 // Stand-in for Unity's 2D physics (part of the UnityEngine stand-in): plain physics, not Box2D. Bodies
 // fall and move at the frame's step, colliders are boxes (a circle by its box), a body is pushed out of a
-// collider that has no body, so it rests on the ground, and OnCollisionEnter2D goes to both sides when
+// collider that has no body, so it rests on the ground (with friction 0.4, the default), and OnCollisionEnter2D goes to both sides when
 // two colliders start to touch.
 using System;
 using System.Collections.Generic;
@@ -88,7 +88,7 @@ namespace UnityEngine {
 						if (!a.Overlaps(b.min, b.max) || now.Contains((b, a)))
 							continue;
 						if (b.GetComponent<Rigidbody2D>() == null)
-							PushOut(body, a, b);
+							PushOut(body, a, b, dt);
 						now.Add((a, b));
 						if (!touching.Contains((a, b)) && !touching.Contains((b, a))) {
 							a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
@@ -99,7 +99,7 @@ namespace UnityEngine {
 		}
 
 		// Moves the body out of a collider without a body along the shorter way, and stops it going in.
-		static void PushOut (Rigidbody2D body, Collider2D a, Collider2D b) {
+		static void PushOut (Rigidbody2D body, Collider2D a, Collider2D b, float dt) {
 			Vector2 depth = new Vector2(Math.Min(a.max.x - b.min.x, b.max.x - a.min.x), Math.Min(a.max.y - b.min.y, b.max.y - a.min.y));
 			if (depth.x <= 0 || depth.y <= 0)
 				return;
@@ -114,6 +114,8 @@ namespace UnityEngine {
 				p.y += move;
 				if (body.velocity.y * move < 0)
 					body.velocity.y = 0;
+				if (move > 0)
+					body.velocity.x = Math.Sign(body.velocity.x) * Math.Max(0, Math.Abs(body.velocity.x) - 0.4f * 9.81f * body.gravityScale * dt);
 			}
 			body.transform.position = p;
 		}

@@ -48,16 +48,16 @@ static class Program {
 		PlayerHealth health = Scene.Get<Manager>("Manager").selected.GetComponent<PlayerHealth>();
 		VCDPadBase dpad = VCDPadBase.GetInstance("dpad");
 		GameObject over = Scene.Get("UI Root/UI - GameOver");
-		string shown = "";
+		string shownClock = "";
 		for (int frame = 0; !over.activeSelf && frame < 4 * 60 * 50; frame++) {
 			dpad.Left = frame / 50 % 4 == 1;
 			dpad.Right = frame / 50 % 4 == 3;
 			VCButtonBase.GetInstance("jmp").Pressed = frame % 120 == 60;
 			VCButtonBase.GetInstance("skil").Pressed = frame % 500 == 250;
 			Host.Step();
-			string line = Text("UI Root/UI - Game/Time") + "  score " + Text("UI Root/UI - Game/Score") + "  combo " + run.combo + "  hp " + health.hp.ToString("0.0");
-			if (line.Split("  score")[0] != shown.Split("  score")[0] && (run.sec % 10 == 0 || health.hp <= 0))
-				Console.WriteLine(shown = line);
+			string clock = Text("UI Root/UI - Game/Time");
+			if (clock != shownClock && (run.sec % 10 == 0 || health.hp <= 0))
+				Console.WriteLine((shownClock = clock) + "  score " + Text("UI Root/UI - Game/Score") + "  combo " + run.combo + "  hp " + health.hp.ToString("0.0"));
 		}
 
 		// The game-over screen counts the gold up, then a tap goes back.

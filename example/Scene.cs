@@ -104,6 +104,7 @@ public static class Scene {
 			At(slot, "Label").AddComponent<UILabel>();
 		}
 		choose.AddComponent<ChooseReward>();
+		// Outside "UI - Game": every hero's PlayerHealth finds it on the title already.
 		At(ui, "hurt").AddComponent<UIPlayTween>();
 
 		// The run's UI and the game-over screen, inactive until they are needed.

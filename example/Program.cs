@@ -35,7 +35,7 @@ static class Program {
 		UICamera.Click(Scene.Get("UI Root/Reward/Choose/2"));
 		Console.WriteLine("Reward: slot 2 picked, the slots show " + string.Join(" ", Enumerable.Range(1, 4).Select(i => Text("UI Root/Reward/Choose/" + i + "/Label"))));
 		Console.WriteLine("Gold: " + Text("UI Root/UI - Start/Gold"));
-		Run(2.1f);
+		Scene.Run(2.1f);
 		Console.WriteLine("Reward window open: " + Scene.Get("UI Root/Reward").activeSelf);
 		UICamera.Click(buy);
 		Console.WriteLine("Buy: " + Text(buy, "Label") + ", gold left " + PlayerPrefs.GetInt("gold"));
@@ -67,18 +67,13 @@ static class Program {
 		}
 		Console.WriteLine("GAME OVER");
 		for (int i = 0; i < 5; i++) {
-			Run(0.5f);
+			Scene.Run(0.5f);
 			Console.WriteLine("  score " + Text(over, "score/Label") + "  combo " + Text(over, "combo/Label") + "  time " + Text(over, "time/Label") + "  gold " + Text(over, "gold/Label"));
 		}
 		Input.Tap(new Vector3(Screen.width / 2, Screen.height / 2));
 		Host.Step();
 		Console.WriteLine("Best score " + PlayerPrefs.GetInt("highscore") + ", best combo " + PlayerPrefs.GetInt("bestcombo") + ", gold " + PlayerPrefs.GetInt("gold"));
 		Console.WriteLine("Loads level: " + Application.loadedLevelName);
-	}
-
-	static void Run (float seconds) {
-		for (float end = Time.time + seconds; Time.time < end; )
-			Host.Step();
 	}
 
 	// A label's text without NGUI's colour markup.

@@ -16,6 +16,12 @@ public static class Scene {
 	}
 	public static T Get<T> (string path) { return Get(path).GetComponent<T>(); }
 
+	// Steps frames for so many seconds of game time.
+	public static void Run (float seconds) {
+		for (float end = Time.time + seconds; Time.time < end; )
+			Host.Step();
+	}
+
 	// A tap on the screen where the object stands, for the coming frame.
 	public static void Tap (GameObject target) {
 		Camera cam = Camera.main;

@@ -13,10 +13,7 @@ public abstract class Session {
 		Host.Step();
 	}
 
-	protected static void Run (float seconds) {
-		for (float end = Time.time + seconds; Time.time < end; )
-			Host.Step();
-	}
+	protected static void Run (float seconds) { Scene.Run(seconds); }
 	protected static void Until (Func<bool> done, float seconds = 60) {
 		for (float end = Time.time + seconds; !done(); Host.Step())
 			Assert.True(Time.time < end, "timed out");

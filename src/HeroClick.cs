@@ -20,7 +20,7 @@ public class HeroClick : MonoBehaviour {
 					manager.selected.GetComponent<CharacterStatus>().Unselected();
 				}
 							
-				GameObject go = Physics2D.OverlapPoint(v2).gameObject;
+				GameObject go = Physics2D.OverlapPoint(v2, 1 << LayerMask.NameToLayer("Player")).gameObject;
 				manager.selected = go;
 				
 				manager.ShowInfo();

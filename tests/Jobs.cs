@@ -20,6 +20,12 @@ public class Jobs : Session {
 		Assert.Equal("[FFFF00]Slow[-]: time runs at half speed for [00FF00]3 sec[-]", Text(info + "Skill/Desc"));
 		Assert.Equal("14", Text(info + "Skill/Cooldown/current"));
 		Assert.Equal(">   13", Text(info + "Skill/Cooldown/next"));
+		// A tap on the hero's feet, where the ground's collider is too, still picks the hero.
+		GameObject feet = new GameObject("Feet");
+		feet.transform.position = Scene.Get("Golem").transform.position + new Vector3(0, -0.5f);
+		Scene.Tap(feet);
+		Host.Step();
+		Assert.Equal("Golem", Text(info + "Name/Label"));
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public class ActivateOnAnimFinished : MonoBehaviour {
 		target.SetActive(true);
 		ActiveAnimation.Play(target.GetComponent<Animation>(), AnimationOrTween.Direction.Reverse);
 		Debug.Log(ActiveAnimation.current.ToString());
-		ReverseEnd();
+		EventDelegate.Add(ActiveAnimation.current.onFinished, ReverseEnd);
 	}
 
 	void ReverseEnd()

@@ -1,5 +1,6 @@
 // Stand-in for NGUI, the UI plug-in: only the members that the scripts call. UICamera.Click is the host's
 // part: NGUI sends OnClick to the object that a touch lands on, unless its button is disabled.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace AnimationOrTween {
@@ -26,11 +27,14 @@ public class UIPlayTween : MonoBehaviour {
 	public void Play (bool forward) { plays++; }
 }
 
-// A play ends at once, as the stand-in has no clips to run.
+// A play ends at the next frame, as the stand-in has no clips to run: then it calls onFinished and, after a
+// reverse play that asks for it, disables its object.
 public class ActiveAnimation : MonoBehaviour {
 	public static ActiveAnimation current;
 	public string clipName;
 	public AnimationOrTween.Direction direction;
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
+	bool playing, disableAfterReverse;
 
 	public static ActiveAnimation Play (Animation anim, AnimationOrTween.Direction playDirection) {
 		return Play(anim, null, playDirection, AnimationOrTween.EnableCondition.DoNotEnable, AnimationOrTween.DisableCondition.DoNotDisable);
@@ -42,11 +46,31 @@ public class ActiveAnimation : MonoBehaviour {
 		current = anim.GetComponent<ActiveAnimation>() ?? anim.gameObject.AddComponent<ActiveAnimation>();
 		current.clipName = clipName;
 		current.direction = playDirection;
-		if (disableCondition == AnimationOrTween.DisableCondition.DisableAfterReverse && playDirection == AnimationOrTween.Direction.Reverse)
-			anim.gameObject.SetActive(false);
+		current.onFinished.Clear();
+		current.playing = true;
+		current.disableAfterReverse = disableCondition == AnimationOrTween.DisableCondition.DisableAfterReverse && playDirection == AnimationOrTween.Direction.Reverse;
 		return current;
 	}
+	void Update () {
+		if (!playing)
+			return;
+		playing = false;
+		foreach (EventDelegate finished in onFinished.ToArray())
+			finished.callback();
+		if (disableAfterReverse)
+			gameObject.SetActive(false);
+	}
 	public override string ToString () { return name + " " + clipName + " " + direction; }
+}
+
+public class EventDelegate {
+	public delegate void Callback ();
+	public Callback callback;
+	public static EventDelegate Add (List<EventDelegate> list, Callback callback) {
+		EventDelegate added = new EventDelegate { callback = callback };
+		list.Add(added);
+		return added;
+	}
 }
 
 public static class UICamera {

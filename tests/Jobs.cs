@@ -99,6 +99,8 @@ public class Jobs : Session {
 		Assert.Equal(AnimationOrTween.Direction.Forward, ActiveAnimation.current.direction);
 		opener.ActivateAndPlayReverse();
 		Assert.Equal(AnimationOrTween.Direction.Reverse, ActiveAnimation.current.direction);
+		Assert.True(window.activeSelf);
+		Host.Step();
 		Assert.False(window.activeSelf);
 		opener.AnimEnd();
 		Assert.False(opener.gameObject.activeSelf);

@@ -33,11 +33,18 @@ public class Movement : MonoBehaviour
         // collider on the "Ground" layer; the shift turns the layer index into a mask.
         grounded = Physics2D.Linecast(transform.position, groundCheck.position, 1 << LayerMask.NameToLayer("Ground"));
 
+        // Only an object named "Alchemist" can double jump, and only after a ground jump set
+        // jumpCount to 1. The press is read here, as a frame may run no FixedUpdate.
+        if (Input.GetButtonDown("Jump") && jumpCount == 1 && this.gameObject.name == "Alchemist")
+        {
+            doubleJump = true;
+        }
+
         if (Input.GetButtonDown("Jump") && grounded)
         {
             jump = true;
-            // A jumpCount of 1 records one jump taken from the ground, and FixedUpdate allows the
-            // double jump only while it holds.
+            // A jumpCount of 1 records one jump taken from the ground, and the double jump is
+            // allowed only while it holds.
             jumpCount = 1;
         }
 
@@ -85,13 +92,6 @@ public class Movement : MonoBehaviour
 			Flip ();
 		else if (h < 0 && facingRight)
 			Flip ();
-
-        // Only an object named "Alchemist" can double jump, and only after a ground jump set
-        // jumpCount to 1.
-        if (Input.GetButtonDown("Jump") && jumpCount == 1 && this.gameObject.name == "Alchemist")
-        {
-            doubleJump = true;
-        }
 
 		if (jump) {
             anim.SetTrigger("doJump");

@@ -375,6 +375,8 @@ public class Jobs : Session {
 		Assert.False(move.facingRight);
 		Input.SetAxis("Horizontal", 0);
 		Run(1);
+		// At half speed every other frame runs no physics step; the presses fall on those frames.
+		Time.timeScale = 0.5f;
 		Input.Press("Jump");
 		Host.Step();
 		Host.Step();
@@ -382,7 +384,9 @@ public class Jobs : Session {
 		Assert.True(up > 5);
 		Input.Press("Jump");
 		Host.Step();
+		Host.Step();
 		Assert.True(body.velocity.y > up + 3);
+		Time.timeScale = 1;
 		Until(() => move.grounded, 5);
 		Input.Press("Fire1");
 		Host.Step();

@@ -66,10 +66,8 @@ public class ActiveAnimation : MonoBehaviour {
 public class EventDelegate {
 	public delegate void Callback ();
 	public Callback callback;
-	public static EventDelegate Add (List<EventDelegate> list, Callback callback) {
-		EventDelegate added = new EventDelegate { callback = callback };
-		list.Add(added);
-		return added;
+	public static void Add (List<EventDelegate> list, Callback callback) {
+		list.Add(new EventDelegate { callback = callback });
 	}
 }
 

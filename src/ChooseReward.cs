@@ -43,7 +43,7 @@ public class ChooseReward : MonoBehaviour {
 			if (odds >= 0 && odds < 40)
 				rwd = rwd * 1;
 			else if (odds >= 40 && odds < 65)
-				rwd = Mathf.RoundToInt((float)rwd * 1.5f);
+				rwd = Mathf.RoundToInt(rwd * 1.5f);
 			else if (odds >= 65 && odds < 85)
 				rwd = rwd * 2;
 			else if (odds >= 85 && odds < 95)

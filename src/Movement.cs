@@ -189,8 +189,7 @@ public class Movement : MonoBehaviour
 	{
 		// maxHp also serves as current health; the slider gets hp / 10, so 10 - 3 = 7 shows 0.7.
 		maxHp -= damage;
-		float curHp = maxHp;
-		float normalHp = curHp / 10;
+		float normalHp = maxHp / 10;
 
 		hpBar.transform.Find ("hp_bar").GetComponent<UISlider>().value = normalHp;
 		Debug.Log ("HP Updated");

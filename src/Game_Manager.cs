@@ -152,7 +152,7 @@ public class Game_Manager : MonoBehaviour {
 		score_label.text = Mathf.Round(score).ToString();
     }
 
-	System.Collections.IEnumerator UpdateTime(){
+	IEnumerator UpdateTime(){
 		while (true){
 			// Ticks once a second; sec runs 1 to 59 and then wraps to 0.
 			sec++;
